@@ -188,12 +188,8 @@ public class ConfigurationData : MonoBehaviour{
 			}
 		}
 		
-		//	If the data is already marked as updated, keep it marked.
-		if(ObscuredPrefs.GetBool(OLD_DATA_UPDATED, false)){
-			// Rewrites true only when the flag is already true, so this never changes the flag's
-			// value.
-			ObscuredPrefs.SetBool(OLD_DATA_UPDATED, true);
-		}
+		//	Mark the data as updated, so the copy runs only once.
+		ObscuredPrefs.SetBool(OLD_DATA_UPDATED, true);
 	}
 	
 	/*	Set the data updated flag to false.

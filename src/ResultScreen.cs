@@ -1,6 +1,5 @@
 //	Displays the player result with a custom animation.
 using UnityEngine;
-using UnityEngine.UI;
 using CodeStage.AntiCheat.ObscuredTypes;
 
 /// <summary>
