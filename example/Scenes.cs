@@ -80,6 +80,14 @@ public static class Scenes {
 		return t;
 	}
 
+	// A lock over a button: hidden until shown, and when shown it takes the taps.
+	static GameObject Lock (string name, GameObject button) {
+		GameObject locked = Obj(name, button);
+		locked.AddComponent<UIWidget>().alpha = 0f;
+		Box(locked, 1f);
+		return locked;
+	}
+
 	// A panel that starts hidden and fades in and out.
 	static GameObject Panel (string name, GameObject parent = null, string tag = null) {
 		GameObject g = Obj(name, parent, 0, 0, tag);
@@ -177,10 +185,7 @@ public static class Scenes {
 		for (int s = 0; s < 5; s++) {
 			GameObject button = MenuButton(s.ToString(), grid, false, "Season Button");
 			Sprite("Sprite - Season Sprite", button);
-			GameObject locked = Obj("Season Locked", button);
-			locked.AddComponent<UIWidget>().alpha = 0f;
-			Box(locked, 1f);
-			Label("Label - Star Unlock", locked);
+			Label("Label - Star Unlock", Lock("Season Locked", button));
 			Fade(Sprite("Sprite - Selected " + s, seasons).gameObject, 0f, 1f, 0.2f);
 		}
 		foreach (string name in new[] { "Button - Next Season", "Button - Previous Season", "Button - Season Selection Back" }) MenuButton(name, seasons);
@@ -190,10 +195,7 @@ public static class Scenes {
 		for (int l = 0; l < 18; l++) {
 			GameObject button = MenuButton(l.ToString(), levelGrid, false, "Level Button");
 			Sprite("Sprite - Button", button);
-			GameObject locked = Obj("Level Locked", button);
-			locked.AddComponent<UIWidget>().alpha = 0f;
-			Box(locked, 1f);
-			Sprite("Sprite", locked);
+			Sprite("Sprite", Lock("Level Locked", button));
 			Label("Label - Level Number", button, (l + 1).ToString());
 			for (int j = 0; j < 3; j++) Sprite("Star " + j, button, 0f);
 		}

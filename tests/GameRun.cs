@@ -12,10 +12,16 @@ using Xunit;
 public class GameRun {
 	public readonly List<string> Output = new List<string>();
 	public readonly string Map;
+	static readonly string Folder = Path.Combine(Path.GetTempPath(), "tobe-tests");
+
+	static GameRun () {
+		if (Directory.Exists(Folder)) Directory.Delete(Folder, true);
+		Directory.CreateDirectory(Folder);
+	}
 
 	public GameRun (string map = null, SystemLanguage language = SystemLanguage.English, int width = 1280, int height = 720, Action before = null) {
 		Map = map ?? ExampleMap();
-		Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".txt"));
+		Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", Path.Combine(Folder, "prefs-" + Guid.NewGuid() + ".txt"));
 		Engine.Output = Output.Add;
 		Engine.Reset();
 		if (before != null) before();
@@ -32,7 +38,7 @@ public class GameRun {
 	}
 
 	public static string TempMap (params string[] rows) {
-		string path = Path.Combine(Path.GetTempPath(), "map-" + Guid.NewGuid() + ".txt");
+		string path = Path.Combine(Folder, "map-" + Guid.NewGuid() + ".txt");
 		File.WriteAllLines(path, rows);
 		return path;
 	}
