@@ -242,10 +242,7 @@ namespace UnityEngine {
 		}
 
 		static GameObject CloneTree (GameObject source, Transform parent, Dictionary<object, object> map) {
-			bool wasBuilding = building;
-			building = true;
 			GameObject copy = new GameObject(source.name) { tag = source.tag, activeFlag = source.activeFlag };
-			building = wasBuilding;
 			map[source] = copy;
 			map[source.transform] = copy.transform;
 			copy.transform.localPosition = source.transform.localPosition;
