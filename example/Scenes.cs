@@ -7,7 +7,8 @@ using System.Linq;
 using UnityEngine;
 
 public static class Scenes {
-	static string mapPath;
+	static int[] limits;
+	static string[] rows;
 
 	public static readonly string[] SoundEffects = {
 		"Click_Press", "Click_Release", "buttonOn", "buttonOff", "lostStar", "portalReach3", "playerDeath",
@@ -15,7 +16,9 @@ public static class Scenes {
 		"starGrow0", "starGrow1", "starGrow2", "numbersIncreasing" };
 
 	public static void Register (string map) {
-		mapPath = map;
+		string[] lines = File.ReadAllLines(map);
+		limits = lines[0].Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).Select(int.Parse).ToArray();
+		rows = lines.Skip(1).ToArray();
 		Engine.RegisterScene("Main Menu", MainMenu);
 		Engine.RegisterScene("Loading Screen", LoadingScreen);
 		Engine.RegisterScene("Thank You Scene", delegate { });
@@ -265,10 +268,6 @@ public static class Scenes {
 
 	#region LEVEL
 	static void Level () {
-		string[] lines = File.ReadAllLines(mapPath);
-		int[] limits = lines[0].Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).Select(int.Parse).ToArray();
-		string[] rows = lines.Skip(1).ToArray();
-
 		// The interface sits far in front of the level, so its colliders never meet the level's.
 		GameObject ui = Obj("UI Root");
 		ui.transform.position = new Vector3(0, 0, -100);
@@ -316,7 +315,7 @@ public static class Scenes {
 		LevelButton("Button - Close Survival Result", survivalResult);
 
 		float width = rows.Max(r => r.Length) * 1.2f, height = rows.Length * 1.2f;
-		GameObject cam = Obj("Main Camera", null, width / 2, height / 2, "MainCamera");
+		GameObject cam = Obj("Main Camera", null, 0, 0, "MainCamera");
 		cam.transform.position = new Vector3(width / 2, height / 2, -10);
 		cam.AddComponent<Camera>();
 		cam.AddComponent<CameraInGameAdaptation>();

@@ -17,11 +17,16 @@ public class JukeboxPlayer : MonoBehaviour {
 
 	public List<ClipLibrary> audioClipLibrary = new List<ClipLibrary>();
 
+	//	An additional player: a source of a player's kind for one object, and its fade.
+	class AditionalPlayer {
+		public AudioSource source;
+		public string kind;
+		public GameObject owner;
+		public float fadeSpeed;
+	}
+
 	private Dictionary<string, AudioSource> players = new Dictionary<string, AudioSource>();
-	private List<AudioSource> aditionalPlayers = new List<AudioSource>();
-	private Dictionary<AudioSource, string> aditionalPlayerKind = new Dictionary<AudioSource, string>();
-	private Dictionary<AudioSource, GameObject> aditionalPlayerOwner = new Dictionary<AudioSource, GameObject>();
-	private Dictionary<AudioSource, float> fadeSpeed = new Dictionary<AudioSource, float>();
+	private List<AditionalPlayer> aditionalPlayers = new List<AditionalPlayer>();
 
 	void Awake () {
 		foreach (string playerName in new string[] {"Music", "Sound Effect", "In Game Sound Effect"}) {
@@ -36,14 +41,14 @@ public class JukeboxPlayer : MonoBehaviour {
 
 	void Update () {
 		// Fades the additional players in, or out and then stops them.
-		foreach (AudioSource source in aditionalPlayers.ToArray()) {
-			if (!fadeSpeed.ContainsKey(source)) continue;
-			source.volume = Mathf.Clamp(source.volume + fadeSpeed[source] * Time.deltaTime, 0f, 1f);
-			if (fadeSpeed[source] < 0 && source.volume <= 0f) {
-				source.Stop();
-				fadeSpeed.Remove(source);
-			} else if (fadeSpeed[source] > 0 && source.volume >= 1f) {
-				fadeSpeed.Remove(source);
+		foreach (AditionalPlayer player in aditionalPlayers) {
+			if (player.fadeSpeed == 0) continue;
+			player.source.volume = Mathf.Clamp(player.source.volume + player.fadeSpeed * Time.deltaTime, 0f, 1f);
+			if (player.fadeSpeed < 0 && player.source.volume <= 0f) {
+				player.source.Stop();
+				player.fadeSpeed = 0;
+			} else if (player.fadeSpeed > 0 && player.source.volume >= 1f) {
+				player.fadeSpeed = 0;
 			}
 		}
 	}
@@ -79,47 +84,42 @@ public class JukeboxPlayer : MonoBehaviour {
 		if (clip == null) {
 			return;
 		}
-		AudioSource source = GetAditionalPlayer(playerName, owner);
-		source.clip = clip;
-		source.loop = loop;
-		source.volume = fade > 0 ? 0f : 1f;
-		if (fade > 0) {
-			fadeSpeed[source] = 1f / fade;
-		}
-		source.Play();
+		AditionalPlayer player = GetAditionalPlayer(playerName, owner);
+		player.source.clip = clip;
+		player.source.loop = loop;
+		player.source.volume = fade > 0 ? 0f : 1f;
+		player.fadeSpeed = fade > 0 ? 1f / fade : 0f;
+		player.source.Play();
 	}
 
 	//	Stop the additional player of an object, fading out for the given seconds.
 	public void Stop (string playerName, float fade, GameObject owner) {
-		foreach (AudioSource source in aditionalPlayers) {
-			if (aditionalPlayerKind[source] == playerName && aditionalPlayerOwner[source] == owner) {
-				if (fade > 0) {
-					fadeSpeed[source] = -1f / fade;
-				} else {
-					source.Stop();
-				}
-			}
+		AditionalPlayer player = FindAditionalPlayer(playerName, owner);
+		if (player == null) {
+			return;
+		}
+		if (fade > 0) {
+			player.fadeSpeed = -1f / fade;
+		} else {
+			player.source.Stop();
 		}
 	}
 
 	//	Delete all additional players, before a scene change.
 	public void DeleteAditionalPlayers () {
-		foreach (AudioSource source in aditionalPlayers) {
-			source.Stop();
-			Destroy(source.gameObject);
+		foreach (AditionalPlayer player in aditionalPlayers) {
+			player.source.Stop();
+			Destroy(player.source.gameObject);
 		}
 		aditionalPlayers.Clear();
-		aditionalPlayerKind.Clear();
-		aditionalPlayerOwner.Clear();
-		fadeSpeed.Clear();
 	}
 
 	//	Mute a player and its additional players.
 	public void SetPlayerMute (string playerName, bool mute) {
 		players[playerName].mute = mute;
-		foreach (AudioSource source in aditionalPlayers) {
-			if (aditionalPlayerKind[source] == playerName) {
-				source.mute = mute;
+		foreach (AditionalPlayer player in aditionalPlayers) {
+			if (player.kind == playerName) {
+				player.source.mute = mute;
 			}
 		}
 	}
@@ -128,20 +128,20 @@ public class JukeboxPlayer : MonoBehaviour {
 		return players[playerName].isPlaying;
 	}
 
-	AudioSource GetAditionalPlayer (string playerName, GameObject owner) {
-		foreach (AudioSource source in aditionalPlayers) {
-			if (aditionalPlayerKind[source] == playerName && aditionalPlayerOwner[source] == owner) {
-				return source;
-			}
+	AditionalPlayer FindAditionalPlayer (string playerName, GameObject owner) {
+		return aditionalPlayers.Find(player => player.kind == playerName && player.owner == owner);
+	}
+
+	AditionalPlayer GetAditionalPlayer (string playerName, GameObject owner) {
+		AditionalPlayer player = FindAditionalPlayer(playerName, owner);
+		if (player == null) {
+			GameObject playerObj = new GameObject(playerName + " - " + owner.name);
+			playerObj.transform.parent = transform;
+			player = new AditionalPlayer { source = playerObj.AddComponent<AudioSource>(), kind = playerName, owner = owner };
+			player.source.mute = players[playerName].mute;
+			aditionalPlayers.Add(player);
 		}
-		GameObject playerObj = new GameObject(playerName + " - " + owner.name);
-		playerObj.transform.parent = transform;
-		AudioSource newSource = playerObj.AddComponent<AudioSource>();
-		newSource.mute = players[playerName].mute;
-		aditionalPlayers.Add(newSource);
-		aditionalPlayerKind[newSource] = playerName;
-		aditionalPlayerOwner[newSource] = owner;
-		return newSource;
+		return player;
 	}
 
 	AudioClip GetClip (string clipName) {

@@ -3,7 +3,6 @@
 // objects (Awake, Start), runs FixedUpdate, the trigger step, Update, coroutines and LateUpdate,
 // destroys objects at the end of the frame and loads scenes. Not part of the engine's own API.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -71,10 +70,12 @@ namespace UnityEngine {
 
 		internal static IEnumerable<GameObject> Live () { return objects.ToArray(); }
 
-		internal static bool SceneHasUnknown (string name) { return !builders.ContainsKey(name); }
+		internal static void CheckScene (string name) {
+			if (!builders.ContainsKey(name)) throw new ArgumentException("Scene '" + name + "' has no builder");
+		}
 
 		internal static void RequestScene (string name) {
-			if (!builders.ContainsKey(name)) throw new ArgumentException("Scene '" + name + "' has no builder");
+			CheckScene(name);
 			nextScene = name;
 		}
 
@@ -245,10 +246,10 @@ namespace UnityEngine {
 			GameObject copy = new GameObject(source.name) { tag = source.tag, activeFlag = source.activeFlag };
 			map[source] = copy;
 			map[source.transform] = copy.transform;
+			copy.transform.parent = parent;
 			copy.transform.localPosition = source.transform.localPosition;
 			copy.transform.localRotation = source.transform.localRotation;
 			copy.transform.localScale = source.transform.localScale;
-			if (parent != null) { copy.transform.parent = parent; copy.transform.localPosition = source.transform.localPosition; copy.transform.localRotation = source.transform.localRotation; }
 			foreach (Component c in source.components) {
 				if (c is Transform) continue;
 				Component n = (Component)Activator.CreateInstance(c.GetType());

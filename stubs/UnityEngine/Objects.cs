@@ -5,15 +5,16 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 
 namespace UnityEngine {
 	public class Object {
 		string objectName;
 		public virtual string name { get { return objectName; } set { objectName = value; } }
 
+		static GameObject ObjectOf (Object o) { return o is Component ? ((Component)o).gameObject : (GameObject)o; }
+
 		public static Object Instantiate (Object original, Vector3 position, Quaternion rotation) {
-			GameObject source = original is Component ? ((Component)original).gameObject : (GameObject)original;
+			GameObject source = ObjectOf(original);
 			GameObject clone = Engine.Clone(source, null);
 			clone.name = source.name + "(Clone)";
 			clone.transform.position = position;
@@ -26,8 +27,7 @@ namespace UnityEngine {
 		public static void Destroy (Object obj) { Engine.MarkDestroyed(obj); }
 
 		public static void DontDestroyOnLoad (Object target) {
-			GameObject g = target is Component ? ((Component)target).gameObject : (GameObject)target;
-			g.transform.root.gameObject.kept = true;
+			ObjectOf(target).transform.root.gameObject.kept = true;
 		}
 
 		public static Object FindObjectOfType (Type type) {

@@ -27,7 +27,7 @@ namespace UnityEngine {
 		// Progress stops at 0.9 while allowSceneActivation is false; once it is true the scene
 		// loads at the end of the frame.
 		public static AsyncOperation LoadLevelAsync (string name) {
-			if (Engine.SceneHasUnknown(name)) throw new ArgumentException("Scene '" + name + "' has no builder");
+			Engine.CheckScene(name);
 			Engine.loading = new AsyncOperation { scene = name, progress = 0.9f };
 			return Engine.loading;
 		}
