@@ -123,6 +123,7 @@ public class TurnstileControl : MonoBehaviour {
 		currentRotation = this.transform.rotation;
 		blockPlayerMovement = false;
 		canRotate = true;
+		newRotation = currentRotation;
 		
 		if(isRotating == false) {
 			
@@ -144,9 +145,9 @@ public class TurnstileControl : MonoBehaviour {
 				
 			}
 			
-			// If no branch in the check assigned newRotation, it still holds the last target.
-			// After a finished turn that equals the resting rotation, so the turn is a no-op, but
-			// it still returns true and plays the sound.
+			// A push that no branch of the check turns leaves newRotation at the current
+			// rotation, and is refused like a blocked one.
+			canRotate = canRotate && newRotation != currentRotation;
 			if(canRotate) {
 			   	
 				isRotating = true;

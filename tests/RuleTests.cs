@@ -58,6 +58,16 @@ public class RuleTests {
 	}
 
 	[Fact]
+	public void APushAlongATurnstileArmIsRefused () {
+		GameRun run = Level("3 5 8", "#######", "#..P..#", "#.....#", "#..4..#", "#.....#", "#.....#", "#######");
+		run.Step("Down");
+		Assert.Equal(new Vector3(3.6f, 6f, 0), run.Position("Tobe"));
+		Assert.Equal(0f, run.Obj("Turnstile 4").transform.rotation.eulerAngles.z, 2);
+		Assert.Null(run.Get<AudioSource>("Jukebox/Sound Effect").clip);
+		run.NoErrors();
+	}
+
+	[Fact]
 	public void ABlockPushedIntoAHoleFillsItAndTobeWalksOver () {
 		GameRun run = Level("3 5 8", "#######", "#PBO.#", "#######");
 		run.Step("Right");
