@@ -7,6 +7,7 @@ using UnityEngine;
 public class SurvivalFacebookControl : MonoBehaviour {
 
 	private ScriptLoaderMM scriptLoader;
+	private int postedHighscore;
 
 	void Awake(){
 		scriptLoader = GetComponent<ScriptLoaderMM>();
@@ -38,8 +39,6 @@ public class SurvivalFacebookControl : MonoBehaviour {
 			SurvivalGameData.SetMainFacebookUserID(FB.UserId);
 		}
 
-		scriptLoader.survivalPanelControl.DisplayLogoutButton(true);
-
 		CheckForOfflineData();
 	}
 
@@ -57,27 +56,34 @@ public class SurvivalFacebookControl : MonoBehaviour {
 		}
 	}
 
-	//	Send a highscore that waits to be sent, and read back the global highscore.
+	//	Show the panel's Facebook state, send a highscore that waits to be sent, and read back the
+	//	global highscore.
 	public void CheckForOfflineData(){
+		LoadBasic();
+
 		if(!FB.IsLoggedIn){
 			return;
 		}
 
 		if(SurvivalGameData.GetSaveOnlineHighscoreOnFacebook() && FB.UserId == SurvivalGameData.GetMainFacebookUserID()){
-			int highscore = SurvivalGameData.GetLocalHighScore();
-			FB.PostScore(highscore, delegate(FBResult result){
-				if(result.Error == null){
-					SurvivalGameData.SetOnlineHighscore(highscore);
-					SurvivalGameData.SetSaveOnlineHighscoreOnFacebook(false);
-				}
-			});
+			postedHighscore = SurvivalGameData.GetLocalHighScore();
+			FB.PostScore(postedHighscore, PostScoreCallback);
 		}
 
-		FB.GetHighscore(delegate(FBResult result){
-			if(result.Error == null){
-				SurvivalGameData.SetGlobalHighscore(int.Parse(result.Text));
-				scriptLoader.survivalPanelControl.ChangeScoreBoard(SurvivalGameData.GetSelectedScoreBoard());
-			}
-		});
+		FB.GetHighscore(GetHighscoreCallback);
+	}
+
+	void PostScoreCallback(FBResult result){
+		if(result.Error == null){
+			SurvivalGameData.SetOnlineHighscore(postedHighscore);
+			SurvivalGameData.SetSaveOnlineHighscoreOnFacebook(false);
+		}
+	}
+
+	void GetHighscoreCallback(FBResult result){
+		if(result.Error == null){
+			SurvivalGameData.SetGlobalHighscore(int.Parse(result.Text));
+			scriptLoader.survivalPanelControl.ChangeScoreBoard(SurvivalGameData.GetSelectedScoreBoard());
+		}
 	}
 }

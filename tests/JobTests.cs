@@ -277,7 +277,7 @@ public class JobTests {
 
 	[Fact]
 	public void Facebook_LoginSendsThePendingHighscoreAndTheBoardIsKept () {
-		GameRun run = new GameRun(before: delegate { SurvivalGameData.SetLocalHighscore(500); SurvivalGameData.SetSaveOnlineHighscoreOnFacebook(true); });
+		GameRun run = new GameRun(GameRun.TempMap(Corridor), before: delegate { SurvivalGameData.SetLocalHighscore(500); SurvivalGameData.SetSaveOnlineHighscoreOnFacebook(true); });
 		run.Do("wait 1.2", "click Button - Play", "wait 1.2", "click Button - Survival Mode", "wait 1.2", "click Button - Facebook Login");
 		Assert.True(run.Obj("Button - Facebook Logout").activeSelf);
 		Assert.Equal(FB.UserId, SurvivalGameData.GetMainFacebookUserID());
@@ -295,6 +295,12 @@ public class JobTests {
 		run.Do("wait 1.2", "click Button - Play", "wait 1.2", "click Button - Survival Mode", "wait 1.2");
 		Assert.Equal(1, SurvivalGameData.GetSelectedScoreBoard());
 		Assert.Equal("00500", run.Text("Label - Survival Highscore"));
+		run.Do("click Button - Facebook Login", "click Button - Select Global Leaderboard");
+		Assert.Equal("00500", run.Text("Label - Survival Highscore"));
+		run.Do("click Button - Play Survival", "wait 1");
+		run.Step("Right", 3);
+		run.Do("wait 4", "click Button - Next Level", "wait 1", "click Button - Close Survival Result", "wait 2.2");
+		Assert.False(run.Obj("Button - Facebook Login").activeSelf);
 		run.NoErrors();
 	}
 

@@ -1,6 +1,7 @@
 // Stand-in for Facebook's sign-in and score service, written from the game's calls. After a
 // login it answers as one user of its own (an id, a name and a token); after a logout, as nobody.
-// An invite prints one line; posted scores are kept for reading back while the program runs.
+// An invite prints one line; posted scores are kept across starts in the PlayerPrefs file, under a
+// key of the stand-in's own, as "user=score" entries.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -13,8 +14,8 @@ public class FBResult {
 public delegate void FacebookDelegate (FBResult result);
 
 public static class FB {
+	const string ScoresKey = "Facebook stand-in scores";
 	static string user;
-	static readonly Dictionary<string, int> scores = new Dictionary<string, int>();
 
 	public static bool IsLoggedIn { get { return user != null; } }
 	public static string UserId { get { return user ?? ""; } }
@@ -36,15 +37,26 @@ public static class FB {
 	// Keeps the logged-in user's score.
 	public static void PostScore (int score, FacebookDelegate callback) {
 		if (user == null) { callback(new FBResult { Error = "Not logged in" }); return; }
+		Dictionary<string, int> scores = Scores();
 		scores[user] = score;
+		PlayerPrefs.SetString(ScoresKey, string.Join(";", scores.Select(s => s.Key + "=" + s.Value)));
 		callback(new FBResult { Text = score.ToString() });
 	}
 
 	// Answers the highest score posted by anyone.
 	public static void GetHighscore (FacebookDelegate callback) {
 		if (user == null) { callback(new FBResult { Error = "Not logged in" }); return; }
-		callback(new FBResult { Text = (scores.Count == 0 ? 0 : scores.Values.Max()).ToString() });
+		callback(new FBResult { Text = Scores().Values.DefaultIfEmpty(0).Max().ToString() });
 	}
 
-	internal static void Reset () { user = null; scores.Clear(); }
+	static Dictionary<string, int> Scores () {
+		Dictionary<string, int> scores = new Dictionary<string, int>();
+		foreach (string entry in PlayerPrefs.GetString(ScoresKey).Split(';', System.StringSplitOptions.RemoveEmptyEntries)) {
+			string[] pair = entry.Split('=');
+			scores[pair[0]] = int.Parse(pair[1]);
+		}
+		return scores;
+	}
+
+	internal static void Reset () { user = null; }
 }
