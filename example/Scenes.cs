@@ -220,7 +220,7 @@ public static class Scenes {
 		TweenPosition buyArrival = Move(buy, new Vector3(600, 0, 0), Vector3.zero);
 		Fade(buy, 0f, 1f).GetComponent<UISprite>().alpha = 0f;
 		buyArrival.AddOnFinished(new EventDelegate(delegate { if (buyArrival.tweenFactor >= 1f) market.SetButtonsAtPosition(); }));
-		GameObject restore = Label("Label - Restore Info", marketPanel, "Purchases are restored at start", 0f).gameObject;
+		GameObject restore = Label("Label - Restore Info", marketPanel, "Restore purchases", 0f).gameObject;
 		Move(restore, new Vector3(600, -100, 0), new Vector3(0, -100, 0));
 		Fade(restore, 0f, 1f);
 		Fade(Label("Label - Market Title", marketPanel, "Market").gameObject, 1f, 0f);

@@ -1,6 +1,5 @@
 // One test a job of ../shared/JOBS.md, each played from the start with typed commands.
 using System.Linq;
-using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
 using Xunit;
 

@@ -78,7 +78,7 @@ public class RuleTests {
 		run.Do("wait 3");
 		Assert.True(run.Get<Renderer>("Tobe Character").enabled);
 		Assert.Equal("Season_0_Level_0", Application.loadedLevelName);
-		Assert.Single(run.Output.Where(l => l == "[scene] Season_0_Level_0"));
+		Assert.Single(run.Output, l => l == "[scene] Season_0_Level_0");
 		run.NoErrors();
 	}
 

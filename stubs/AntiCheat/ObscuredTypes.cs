@@ -1,28 +1,50 @@
-// Replacement for the anti-cheat package's obscured types, written from the game's calls. The
-// values are kept plain: ObscuredPrefs stores through PlayerPrefs under keys of its own, so a
-// plain PlayerPrefs read of the same key name does not see an ObscuredPrefs value.
+// Replacement for the anti-cheat package's obscured types, written from the game's calls.
+// ObscuredPrefs keeps each key and value obscured in PlayerPrefs (XOR with a crypto key of its
+// own, then Base64) and reads an entry that does not decode as missing. The others stay plain.
+using System;
 using System.Globalization;
+using System.Text;
 using UnityEngine;
 
 namespace CodeStage.AntiCheat.ObscuredTypes {
 	public static class ObscuredPrefs {
-		const string PREFIX = "Obscured:";
+		const string CRYPTO_KEY = "TobeObscuredPrefs";
 
-		public static void SetInt (string key, int value) { PlayerPrefs.SetInt(PREFIX + key, value); }
-		public static int GetInt (string key, int defaultValue = 0) { return PlayerPrefs.GetInt(PREFIX + key, defaultValue); }
-		public static void SetFloat (string key, float value) { PlayerPrefs.SetFloat(PREFIX + key, value); }
-		public static float GetFloat (string key, float defaultValue = 0f) { return PlayerPrefs.GetFloat(PREFIX + key, defaultValue); }
-		public static void SetBool (string key, bool value) { PlayerPrefs.SetInt(PREFIX + key, value ? 1 : 0); }
-		public static bool GetBool (string key, bool defaultValue = false) { return PlayerPrefs.GetInt(PREFIX + key, defaultValue ? 1 : 0) != 0; }
-		public static void SetString (string key, string value) { PlayerPrefs.SetString(PREFIX + key, value); }
-		public static string GetString (string key, string defaultValue = "") { return PlayerPrefs.GetString(PREFIX + key, defaultValue); }
-
-		public static void SetColor (string key, Color32 value) {
-			PlayerPrefs.SetString(PREFIX + key, string.Join(",", value.r, value.g, value.b, value.a));
+		static byte[] Xor (byte[] bytes) {
+			for (int i = 0; i < bytes.Length; i++) bytes[i] ^= (byte)CRYPTO_KEY[i % CRYPTO_KEY.Length];
+			return bytes;
 		}
 
+		static string Encode (string text) { return Convert.ToBase64String(Xor(Encoding.UTF8.GetBytes(text))); }
+
+		// The prefs file ends a key at its first '=', so a key keeps no Base64 padding.
+		static string Key (string key) { return Encode(key).TrimEnd('='); }
+
+		public static void SetString (string key, string value) { PlayerPrefs.SetString(Key(key), Encode(value)); }
+
+		public static string GetString (string key, string defaultValue = "") {
+			string stored = PlayerPrefs.GetString(Key(key), null);
+			try { return stored == null ? defaultValue : Encoding.UTF8.GetString(Xor(Convert.FromBase64String(stored))); }
+			catch (FormatException) { return defaultValue; }
+		}
+
+		public static void SetInt (string key, int value) { SetString(key, value.ToString(CultureInfo.InvariantCulture)); }
+		public static int GetInt (string key, int defaultValue = 0) {
+			int value;
+			return int.TryParse(GetString(key, null), NumberStyles.Integer, CultureInfo.InvariantCulture, out value) ? value : defaultValue;
+		}
+		public static void SetFloat (string key, float value) { SetString(key, value.ToString("R", CultureInfo.InvariantCulture)); }
+		public static float GetFloat (string key, float defaultValue = 0f) {
+			float value;
+			return float.TryParse(GetString(key, null), NumberStyles.Float, CultureInfo.InvariantCulture, out value) ? value : defaultValue;
+		}
+		public static void SetBool (string key, bool value) { SetInt(key, value ? 1 : 0); }
+		public static bool GetBool (string key, bool defaultValue = false) { return GetInt(key, defaultValue ? 1 : 0) != 0; }
+
+		public static void SetColor (string key, Color32 value) { SetString(key, string.Join(",", value.r, value.g, value.b, value.a)); }
+
 		public static Color32 GetColor (string key, Color32 defaultValue) {
-			string v = PlayerPrefs.GetString(PREFIX + key, null);
+			string v = GetString(key, null);
 			if (v == null) return defaultValue;
 			string[] p = v.Split(',');
 			return new Color32(byte.Parse(p[0]), byte.Parse(p[1]), byte.Parse(p[2]), byte.Parse(p[3]));

@@ -19,16 +19,13 @@ namespace Soomla.Store {
 	public abstract class PurchaseType { }
 
 	public class PurchaseWithMarket : PurchaseType {
-		public readonly string ProductId;
-		public readonly double Price;
-		public PurchaseWithMarket (string productId, double price) { ProductId = productId; Price = price; }
+		public PurchaseWithMarket (string productId, double price) { }
 	}
 
 	public abstract class PurchasableVirtualItem {
-		public readonly string Name, Description, ItemId;
-		public readonly PurchaseType PurchaseType;
+		public readonly string Name, ItemId;
 		protected PurchasableVirtualItem (string name, string description, string itemId, PurchaseType purchaseType) {
-			Name = name; Description = description; ItemId = itemId; PurchaseType = purchaseType;
+			Name = name; ItemId = itemId;
 		}
 	}
 
@@ -48,12 +45,12 @@ namespace Soomla.Store {
 		public static event Action OnSoomlaStoreInitialized;
 		public static event Action<PurchasableVirtualItem, string, Dictionary<string, string>> OnMarketPurchase;
 		public static event Action<PurchasableVirtualItem> OnMarketPurchaseCancelled;
-		public static event Action<string> OnUnexpectedErrorInStore;
+		// The stand-in raises no store error, so it keeps no handler for one.
+		public static event Action<string> OnUnexpectedErrorInStore { add { } remove { } }
 
 		internal static void Initialized () { if (OnSoomlaStoreInitialized != null) OnSoomlaStoreInitialized(); }
 		internal static void Purchased (PurchasableVirtualItem item) { if (OnMarketPurchase != null) OnMarketPurchase(item, "", new Dictionary<string, string>()); }
 		internal static void Cancelled (PurchasableVirtualItem item) { if (OnMarketPurchaseCancelled != null) OnMarketPurchaseCancelled(item); }
-		internal static void Error (string message) { if (OnUnexpectedErrorInStore != null) OnUnexpectedErrorInStore(message); }
 	}
 
 	public static class SoomlaStore {
@@ -74,8 +71,8 @@ namespace Soomla.Store {
 			return item;
 		}
 
-		// For tests only: answers the item as paid.
-		public static void TestOnlyPay (string itemId) { StoreEvents.Purchased(Item(itemId)); }
+		// For tests only (internal, seen by the tests' assembly alone): answers the item as paid.
+		internal static void TestOnlyPay (string itemId) { StoreEvents.Purchased(Item(itemId)); }
 	}
 
 	public static class StoreInventory {

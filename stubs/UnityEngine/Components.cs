@@ -9,9 +9,8 @@ namespace UnityEngine {
 		public bool enabled = true;
 	}
 
-	// A trigger box: center and size in the object's local space.
+	// A trigger box: its size in the object's local space, centred on the object.
 	public class BoxCollider : Collider {
-		public Vector3 center = Vector3.zero;
 		public Vector3 size = Vector3.one;
 
 		internal void Bounds (out Vector3 min, out Vector3 max) {
@@ -21,7 +20,7 @@ namespace UnityEngine {
 			min = new Vector3(float.MaxValue, float.MaxValue, float.MaxValue);
 			max = new Vector3(float.MinValue, float.MinValue, float.MinValue);
 			for (int i = 0; i < 8; i++) {
-				Vector3 corner = center + new Vector3((i & 1) == 0 ? -size.x / 2 : size.x / 2, (i & 2) == 0 ? -size.y / 2 : size.y / 2, (i & 4) == 0 ? -size.z / 2 : size.z / 2);
+				Vector3 corner = new Vector3((i & 1) == 0 ? -size.x / 2 : size.x / 2, (i & 2) == 0 ? -size.y / 2 : size.y / 2, (i & 4) == 0 ? -size.z / 2 : size.z / 2);
 				Vector3 w = t.position + t.rotation * Vector3.Scale(scale, corner);
 				min = new Vector3(Math.Min(min.x, w.x), Math.Min(min.y, w.y), Math.Min(min.z, w.z));
 				max = new Vector3(Math.Max(max.x, w.x), Math.Max(max.y, w.y), Math.Max(max.z, w.z));

@@ -94,8 +94,8 @@ namespace UnityEngine {
 		internal bool awoken, started;
 		public GameObject gameObject { get; internal set; }
 		public Transform transform { get { return gameObject.transform; } }
-		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
-		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
+		public override string name { get { return gameObject.name; } }
+		public string tag { get { return gameObject.tag; } }
 		public T GetComponent<T> () { return gameObject.GetComponent<T>(); }
 		public Component GetComponent (Type type) { return gameObject.GetComponent(type); }
 		public override string ToString () { return GetType().Name; }
@@ -124,7 +124,7 @@ namespace UnityEngine {
 		}
 	}
 
-	public enum Space { World, Self }
+	public enum Space { Self }
 
 	public class Transform : Component {
 		Transform parentTransform;
@@ -170,16 +170,9 @@ namespace UnityEngine {
 			set { localRotation = parentTransform == null ? value : Quaternion.Inverse(parentTransform.rotation) * value; }
 		}
 
-		public Vector3 localEulerAngles {
-			get { return localRotation.eulerAngles; }
-			set { localRotation = Quaternion.Euler(value); }
-		}
+		public Vector3 localEulerAngles { set { localRotation = Quaternion.Euler(value); } }
 
-		public void Rotate (Vector3 eulers, Space relativeTo) {
-			Quaternion q = Quaternion.Euler(eulers);
-			if (relativeTo == Space.Self) localRotation = localRotation * q;
-			else rotation = q * rotation;
-		}
+		public void Rotate (Vector3 eulers, Space relativeTo) { localRotation = localRotation * Quaternion.Euler(eulers); }
 
 		// Finds a child by name or by a path of child names; inactive children count.
 		public Transform Find (string path) {

@@ -8,11 +8,10 @@ using System.IO;
 using System.Linq;
 
 namespace UnityEngine {
-	public enum RuntimePlatform { OSXEditor, WindowsEditor, IPhonePlayer, Android, LinuxPlayer }
+	public enum RuntimePlatform { OSXEditor, IPhonePlayer, Android }
 
 	public enum SystemLanguage { English, Portuguese, Spanish, French, German, Unknown }
 
-	[AttributeUsage(AttributeTargets.All)]
 	public class HideInInspector : Attribute { }
 
 	public static class Application {
@@ -101,7 +100,6 @@ namespace UnityEngine {
 			return entries.TryGetValue(key, out e) && e.Key == type ? e.Value : null;
 		}
 
-		public static bool HasKey (string key) { return entries.ContainsKey(key); }
 		public static void SetInt (string key, int value) { Set(key, 'i', value.ToString(CultureInfo.InvariantCulture)); }
 		public static void SetFloat (string key, float value) { Set(key, 'f', value.ToString("R", CultureInfo.InvariantCulture)); }
 		public static void SetString (string key, string value) { Set(key, 's', value); }
