@@ -30,8 +30,8 @@ public class BlockTweenColor : MonoBehaviour {
 		if (startTween) {
 			if(sprite.color != to){
 				// Eases toward the target by a share of the remaining gap each frame; the tween
-				// stops only once the colour equals the target exactly.
-				sprite.color = Color32.Lerp(sprite.color, to, Time.deltaTime * duration);
+				// stops once the colour equals the target.
+				sprite.color = Color.Lerp(sprite.color, to, Time.deltaTime * duration);
 			}else{
 				startTween = false;
 			}

@@ -75,8 +75,7 @@ public class GameplayOptions : MonoBehaviour {
 		if (GameData.GetLevelPlayed (GameData.GetCurrentLevel ())) {
 
 			float tempSeconds = GameData.GetLevelTime () % 60;
-			// Float division, so ToString("00") rounds the minutes, e.g. 90 s gives 1.5, shown as
-			// "02", while seconds show "30".
+			// Integer division before the float, so 90 s shows "01" minutes and "30" seconds.
 			float tempMinutes = GameData.GetLevelTime () / 60;
 
 			bestTime_Label.text = tempMinutes.ToString ("00") + ":" + tempSeconds.ToString ("00");

@@ -43,8 +43,8 @@ public class MovementInputControl : MonoBehaviour {
 	}
 
     /// <summary>
-    /// NGUI press callback. Releasing always clears the direction and arrow, so a touch step only
-    /// lasts while the finger is held.
+    /// NGUI press callback. Releasing always clears the direction, the arrow and the keyboard
+    /// latch, so a touch step only lasts while the finger is held and a held key latches anew.
     /// </summary>
     public void OnPress(bool isDown)
     {
@@ -57,6 +57,7 @@ public class MovementInputControl : MonoBehaviour {
                 dirIcon_Sprite.fillAmount = 0f;
                 playerMovement.movementDirection = PlayerMovement.MovementDirection.NoMovement;
                 touchMovementDirSeted = false; 
+                keyboardMovementDirSeted = false;
             }
 
             isPressingScreen = isDown; 

@@ -166,8 +166,9 @@ public class PanelControl : MonoBehaviour {
 						
 					}
 					
-					// This already starts the menu load, and changeLevel is still true below.
+					// This already starts the menu load, so no level load follows below.
 					LoadCustomPanel("Panel - Season Selection");
+					changeLevel = false;
 					
 				}
 

@@ -118,14 +118,15 @@ public class TurnstileControl : MonoBehaviour {
 
 		this.direction = direction;
 		
-		// Re-reads the live rotation so the branch checks and the multiplication below start from
-		// the angle actually shown.
-		currentRotation = this.transform.rotation;
 		blockPlayerMovement = false;
 		canRotate = true;
-		newRotation = currentRotation;
 		
 		if(isRotating == false) {
+			
+			// Re-reads the live rotation so the branch checks and the multiplication below start
+			// from the angle actually shown. During a turn it is left alone, as it is the target.
+			currentRotation = this.transform.rotation;
+			newRotation = currentRotation;
 			
 			if(turnstileType == 1) {
 			
