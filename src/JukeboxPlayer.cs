@@ -129,7 +129,12 @@ public class JukeboxPlayer : MonoBehaviour {
 	}
 
 	AditionalPlayer FindAditionalPlayer (string playerName, GameObject owner) {
-		return aditionalPlayers.Find(player => player.kind == playerName && player.owner == owner);
+		foreach (AditionalPlayer player in aditionalPlayers) {
+			if (player.kind == playerName && player.owner == owner) {
+				return player;
+			}
+		}
+		return null;
 	}
 
 	AditionalPlayer GetAditionalPlayer (string playerName, GameObject owner) {
@@ -137,7 +142,10 @@ public class JukeboxPlayer : MonoBehaviour {
 		if (player == null) {
 			GameObject playerObj = new GameObject(playerName + " - " + owner.name);
 			playerObj.transform.parent = transform;
-			player = new AditionalPlayer { source = playerObj.AddComponent<AudioSource>(), kind = playerName, owner = owner };
+			player = new AditionalPlayer();
+			player.source = playerObj.AddComponent<AudioSource>();
+			player.kind = playerName;
+			player.owner = owner;
 			player.source.mute = players[playerName].mute;
 			aditionalPlayers.Add(player);
 		}
