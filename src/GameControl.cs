@@ -113,8 +113,8 @@ public class GameControl : MonoBehaviour {
 			sencond = (int) currentTime % 60;
 			minute = (int) currentTime / 60;
 			
-			secondString = sencond.ToString (string.Format ("00"));
-			minuteString = minute.ToString (string.Format ("00"));
+			secondString = sencond.ToString ("00");
+			minuteString = minute.ToString ("00");
 			
 			timeLabel.text = minuteString + ":" + secondString; 
 		}
@@ -239,11 +239,11 @@ public class GameControl : MonoBehaviour {
 	}
 
 	public float GetGameTotalTime(){
-		return (float) currentTime;
+		return currentTime;
 	}
 
 	public int GetTotalMoves(){
-		return (int) movementCount;
+		return movementCount;
 	}
 
 

@@ -77,7 +77,7 @@ public class HoleFloorControl : MonoBehaviour
                 GameObject animBlock = Instantiate(BlockHoleAnimation, new Vector3(transform.position.x, transform.position.y, -5.0f), Quaternion.identity)
                     as GameObject;
                 BlockTweenColor blockColorHole = animBlock.GetComponent<BlockTweenColor>();
-                blockColorHole.LoadVariables((Color32)blockObj.GetComponent<Renderer>().material.color);
+                blockColorHole.LoadVariables(blockObj.GetComponent<Renderer>().material.color);
             }
             else
             {
@@ -114,7 +114,6 @@ public class HoleFloorControl : MonoBehaviour
             floorCollider.SetSingleBlockObjToNull();
         }
 
-        tempDesBlockControl = null;
         checkingDesBlock = false;
     }
 

@@ -113,9 +113,9 @@ public class ResultScreen : MonoBehaviour {
 			//	Get alpha when the player had a 3Star result.
 			starAlphaTween[i] = GameObject.Find("Result Star " + i).GetComponent<TweenAlpha>();
 			//	Get Grow_TweenScale animation.
-			starGrow_TweenScale[i] = ((Transform)starAlphaTween[i].transform.Find("Grow Effect")).GetComponent<TweenScale>();
+			starGrow_TweenScale[i] = starAlphaTween[i].transform.Find("Grow Effect").GetComponent<TweenScale>();
 			//	Get Grow_TweenAlpha animation from Grow_TweenScale gameObject.
-			starGrow_TweenAlpha[i] = ((Transform)starGrow_TweenScale[i].transform).gameObject.GetComponent<TweenAlpha>();
+			starGrow_TweenAlpha[i] = starGrow_TweenScale[i].gameObject.GetComponent<TweenAlpha>();
 			
 			
 			if(i == 0){
@@ -246,7 +246,7 @@ public class ResultScreen : MonoBehaviour {
 		totalTime = (int)gameControl.GetGameTotalTime();
 
 		//	Calculate moves.
-		totalMoves = (int)gameControl.GetTotalMoves();
+		totalMoves = gameControl.GetTotalMoves();
 		
 		
 		//	Create score for stars.
@@ -378,7 +378,7 @@ public class ResultScreen : MonoBehaviour {
 				minutes = ((int)currentTime) / 60;
 				
 				//	Set this value to the label.
-				time_Label.text = minutes.ToString(string.Format("00")) + ":" + seconds.ToString(string.Format("00"));
+				time_Label.text = minutes.ToString("00") + ":" + seconds.ToString("00");
 				
 				PlayNumberIncreasingSound();
 			}else{
@@ -422,7 +422,7 @@ public class ResultScreen : MonoBehaviour {
 				currentMoves = Mathf.Clamp(currentMoves, 0, totalMoves);
 				
 				//	Set this value to the label.
-				moves_Label.text = currentMoves.ToString(string.Format("00000"));
+				moves_Label.text = currentMoves.ToString("00000");
 				
 				PlayNumberIncreasingSound();
 			}else{
@@ -463,7 +463,7 @@ public class ResultScreen : MonoBehaviour {
 				currentScore = Mathf.Clamp(currentScore, 0, totalScore);
 				
 				//	Set this value to the label.
-				score_Label.text = currentScore.ToString(string.Format("00000"));
+				score_Label.text = currentScore.ToString("00000");
 				
 				PlayNumberIncreasingSound();
 			}else{

@@ -52,7 +52,7 @@ public class SeasonConfiguration : MonoBehaviour
     public void CalculateStars()
     {
         allSeasonStars = GameData.GetAllSeasonStars();
-        allSeasonStarsLabel.text = allSeasonStars.ToString(string.Format("000")) + " / " + GameData.GetAllSeasonsTotalStars();
+        allSeasonStarsLabel.text = allSeasonStars.ToString("000") + " / " + GameData.GetAllSeasonsTotalStars();
     }
 
     public void CheckSeasonLock()
