@@ -45,29 +45,29 @@ public class CameraInGameAdaptation : MonoBehaviour {
 		// Any ratio not listed leaves the camera size and background scale as set in the scene.
 		switch (ConfigurationData.GetScreenAspectRatio ()) {
 			
-		case "3:2":
+		case ConfigurationData.ASPECT_RATIO_3_2:
 			// A larger orthographic size shows more of the world, so the background is scaled up
 			// with it, from 1.0 at 16:9 (size 5) to 1.3 at 4:3 (size 6.6).
 			Camera.main.orthographicSize = 6.0f;
 			background_SpriteRenderer.transform.localScale = new Vector3(1.2f,1.2f,1f);
 			break;
 			
-		case "4:3":
+		case ConfigurationData.ASPECT_RATIO_4_3:
 			Camera.main.orthographicSize = 6.6f;
 			background_SpriteRenderer.transform.localScale = new Vector3(1.3f,1.3f,1f);
 			break;
 			
-		case "5:3":
+		case ConfigurationData.ASPECT_RATIO_5_3:
 			Camera.main.orthographicSize = 5.3f;
 			background_SpriteRenderer.transform.localScale = new Vector3(1.1f,1.1f,1f);
 			break;
 			
-		case "16:9":
+		case ConfigurationData.ASPECT_RATIO_16_9:
 			Camera.main.orthographicSize = 5f;
 			background_SpriteRenderer.transform.localScale = new Vector3(1f,1f,1f);
 			break;
 			
-		case "16:10":
+		case ConfigurationData.ASPECT_RATIO_16_10:
 			Camera.main.orthographicSize = 5.5f;
 			background_SpriteRenderer.transform.localScale = new Vector3(1.1f,1.1f,1f);
 			break;

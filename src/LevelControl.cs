@@ -40,20 +40,20 @@ public class LevelControl : MonoBehaviour
 	/// season.
 	/// </summary>
 	private Color32[]
-		lockedLevelsWindow_DarkColor = new Color32[5],
-		lockedLevelsWindow_LightColor = new Color32[5];
+		lockedLevelsWindow_DarkColor = new Color32[GameData.NUMBER_OF_SEASONS],
+		lockedLevelsWindow_LightColor = new Color32[GameData.NUMBER_OF_SEASONS];
 	
 	private List<UIWidget> levelLock_Widget = new List<UIWidget>();
 
     private Color32[]
-        gameplayBackgroundColor = new Color32[5],
-        gameplayIconsColor = new Color32[5],
-        gameplayShadowColor = new Color32[5];
+        gameplayBackgroundColor = new Color32[GameData.NUMBER_OF_SEASONS],
+        gameplayIconsColor = new Color32[GameData.NUMBER_OF_SEASONS],
+        gameplayShadowColor = new Color32[GameData.NUMBER_OF_SEASONS];
 	
 	void Awake()
 	{
         //Find Season Background
-        for (int i = 0; i < 5; i++)
+        for (int i = 0; i < GameData.NUMBER_OF_SEASONS; i++)
         {
             // Backgrounds start hidden and inactive; only the chosen season's background is
             // switched on later.
@@ -66,7 +66,7 @@ public class LevelControl : MonoBehaviour
         }
 
 		//Find Levels Buttons
-		for (int i = 0; i < 18; i++)
+		for (int i = 0; i < GameData.NUMBER_OF_LEVELS; i++)
 		{
             // Buttons are found by child name "0" to "17", so list index matches the level number
             // used by GameData.
@@ -81,7 +81,7 @@ public class LevelControl : MonoBehaviour
 			
             // Star children must be added in order 0, 1, 2 to keep the i*3 + j layout used when
             // showing stars.
-            for (int j = 0; j < 3; j++)
+            for (int j = 0; j < GameData.STARS_PER_LEVEL; j++)
             {
                 buttons_Stars.Add(buttons_Widget[i].transform.FindChild("Star " + j).GetComponent<UISprite>());
             }
@@ -231,7 +231,7 @@ public class LevelControl : MonoBehaviour
 		lockedLevels_Widget.alpha = 1f;
 
         //Show Levels Locks, Hide Labels
-        for (int i = 1; i < 18; i++)
+        for (int i = 1; i < GameData.NUMBER_OF_LEVELS; i++)
         {
             levelLock_Widget[i].alpha = 1;
 
@@ -263,7 +263,7 @@ public class LevelControl : MonoBehaviour
 		}
 
         //Check Levels Conditions
-		for (int i = 0; i < 18; i++)
+		for (int i = 0; i < GameData.NUMBER_OF_LEVELS; i++)
 		{	
             //If Level Played
             if (GameData.GetLevelPlayed(i) == true)
@@ -271,14 +271,14 @@ public class LevelControl : MonoBehaviour
                 //Check Stars Amount
                 for (int j = 0; j < GameData.GetLevelStar(i); j++)
                 {
-                    buttons_Stars[(i*3) + j].alpha = 1f;
+                    buttons_Stars[(i*GameData.STARS_PER_LEVEL) + j].alpha = 1f;
                 }
 
                 //Enable Next Button
                 int nextButton = i;
                 nextButton++;
                 
-                if( nextButton < 18)
+                if( nextButton < GameData.NUMBER_OF_LEVELS)
                 {
                     levelLock_Widget[nextButton].alpha = 0;
                     buttons_Label[nextButton].alpha = 1;

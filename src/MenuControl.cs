@@ -64,23 +64,23 @@ public class MenuControl : MonoBehaviour
         aspectRatio = (float)System.Math.Round(aspectRatio, 2);
         //3:2
         if(Mathf.Approximately(aspectRatio, 1.5f)){
-                ConfigurationData.SetScreenAspectRatio("3:2");
+                ConfigurationData.SetScreenAspectRatio(ConfigurationData.ASPECT_RATIO_3_2);
         }
         //4:3
         else if(Mathf.Approximately(aspectRatio, 1.33f)){
-            ConfigurationData.SetScreenAspectRatio("4:3");
+            ConfigurationData.SetScreenAspectRatio(ConfigurationData.ASPECT_RATIO_4_3);
         }
         //5:3
         else if(Mathf.Approximately(aspectRatio, 1.67f)){
-                ConfigurationData.SetScreenAspectRatio("5:3");
+                ConfigurationData.SetScreenAspectRatio(ConfigurationData.ASPECT_RATIO_5_3);
         }
         //16:9
         else if(Mathf.Approximately(aspectRatio, 1.78f)){
-            ConfigurationData.SetScreenAspectRatio("16:9");
+            ConfigurationData.SetScreenAspectRatio(ConfigurationData.ASPECT_RATIO_16_9);
         }
         //16:10
         else{
-            ConfigurationData.SetScreenAspectRatio("16:10");
+            ConfigurationData.SetScreenAspectRatio(ConfigurationData.ASPECT_RATIO_16_10);
         }
     }
 

@@ -8,7 +8,7 @@ public class PageMarker : MonoBehaviour
 
     void Start()
     {
-        pageMarkerSprite = new TweenAlpha[5];
+        pageMarkerSprite = new TweenAlpha[GameData.NUMBER_OF_SEASONS];
         centerOnChild = GetComponent<UICenterOnChild>();
         for (int i = 0; i < pageMarkerSprite.Length; i++)
         {

@@ -130,7 +130,7 @@ public class PanelControl : MonoBehaviour {
 				
 				} else {
 					
-					if(GameData.GetSeasonStars(GameData.GetCurrentSeason()) >= 45 && nextLevel < 18) {
+					if(GameData.GetSeasonStars(GameData.GetCurrentSeason()) >= 45 && nextLevel < GameData.NUMBER_OF_LEVELS) {
 					
 						canLoadNextLevelInSameSeason = true;
 					
@@ -156,7 +156,7 @@ public class PanelControl : MonoBehaviour {
 
 					// The season is clamped to 4, so finishing the last season reopens season
 					// selection on season 4.
-					if(nextSeason < 5) {
+					if(nextSeason < GameData.NUMBER_OF_SEASONS) {
 						
 						GameData.SetCurrentSeason(nextSeason);
 						

@@ -28,7 +28,7 @@ public class SeasonConfiguration : MonoBehaviour
 
         gridSeasonButtons = GameObject.Find("Grid - Seasons Buttons"); 
 
-        for (int i = 0; i < 5; i++)
+        for (int i = 0; i < GameData.NUMBER_OF_SEASONS; i++)
         {
             //Season Button
             seasons_Obj.Add(gridSeasonButtons.transform.Find(i.ToString()).gameObject);
@@ -59,7 +59,7 @@ public class SeasonConfiguration : MonoBehaviour
     {
         //Normal Account
         if(!ConfigurationData.GetPremiumAccount()){
-            for (int i = 0; i < 5; i++)
+            for (int i = 0; i < GameData.NUMBER_OF_SEASONS; i++)
             {
                 if (allSeasonStars >= UnlockSeasonsStarsAmount[i])
                 {
@@ -70,7 +70,7 @@ public class SeasonConfiguration : MonoBehaviour
         }
         //Premium Account
         else{
-            for (int i = 0; i < 5; i++){
+            for (int i = 0; i < GameData.NUMBER_OF_SEASONS; i++){
                 seasonsLocked_Widget[i].alpha = 0;
                 seasons_Sprite[i].alpha = 1;
             }
@@ -90,7 +90,7 @@ public class SeasonConfiguration : MonoBehaviour
         if (moveToNext == true)
         {
             seasonCenteredNumber++;
-            if (seasonCenteredNumber >= 5)
+            if (seasonCenteredNumber >= GameData.NUMBER_OF_SEASONS)
             {
                 seasonCenteredNumber = 0;
             }
