@@ -14,7 +14,7 @@ public class CameraInGameAdaptation : MonoBehaviour {
 	UISprite moveStar1_Sprite;
 	UISprite moveStar2_Sprite;
 
-	UILabel movesLabel_Sprite;
+	UILabel movements_Label;
 
 	void Awake(){
 		background_SpriteRenderer = transform.Find("Game - Background").GetComponent<SpriteRenderer>();
@@ -27,14 +27,14 @@ public class CameraInGameAdaptation : MonoBehaviour {
 		moveStar1_Sprite = GameObject.Find("Star 1").GetComponent<UISprite>();
 		moveStar2_Sprite = GameObject.Find("Star 2").GetComponent<UISprite>();
 
-		movesLabel_Sprite = GameObject.Find("Label - Movements").GetComponent<UILabel>();
+		movements_Label = GameObject.Find("Label - Movements").GetComponent<UILabel>();
 
 		buttonReload_Sprite.color = GameData.GetGameIconsColor ();
 		buttonOptions_Sprite.color = GameData.GetGameIconsColor ();
 		moveStar0_Sprite.color = GameData.GetGameIconsColor ();
 		moveStar1_Sprite.color = GameData.GetGameIconsColor ();
 		moveStar2_Sprite.color = GameData.GetGameIconsColor ();
-		movesLabel_Sprite.color = GameData.GetGameIconsColor ();
+		movements_Label.color = GameData.GetGameIconsColor ();
 
 		AdjustCameraSize ();
 	}

@@ -42,7 +42,7 @@ public class GameControl : MonoBehaviour {
 	bool isMoving;
 
 	//The star tween objects
-	TweenAlpha[] startSprtTween = new TweenAlpha[3];
+	TweenAlpha[] starSpriteTween = new TweenAlpha[3];
 	bool lostStar2;
 	bool lostStar1;
 	bool lostStar0;
@@ -68,9 +68,9 @@ public class GameControl : MonoBehaviour {
 
 		movementCountLabel = GameObject.Find("Label - Movements").GetComponent<UILabel>();
 
-		startSprtTween[0] = GameObject.Find ("Star 0").GetComponent<TweenAlpha>();
-		startSprtTween[1] = GameObject.Find ("Star 1").GetComponent<TweenAlpha>();
-		startSprtTween[2] = GameObject.Find ("Star 2").GetComponent<TweenAlpha>();
+		starSpriteTween[0] = GameObject.Find ("Star 0").GetComponent<TweenAlpha>();
+		starSpriteTween[1] = GameObject.Find ("Star 1").GetComponent<TweenAlpha>();
+		starSpriteTween[2] = GameObject.Find ("Star 2").GetComponent<TweenAlpha>();
 
 		//Getting the player colider script
 		playerCollider = GameObject.Find("Tobe").GetComponent<BoundsCollider>();
@@ -142,21 +142,21 @@ public class GameControl : MonoBehaviour {
 			if(movementCount > maxMovementThreeStar && !lostStar2){
 				lostStar2 = true;
 				currentMovementValue = maxMovementTwoStar.ToString ();
-				startSprtTween[2].PlayForward();
+				starSpriteTween[2].PlayForward();
 
 				jukebox.Play ("In Game Sound Effect", "lostStar", true);
 				
 			}else if(movementCount > maxMovementTwoStar && !lostStar1){
 				lostStar1 = true;
 				currentMovementValue = maxMovementOneStar.ToString ();
-				startSprtTween[1].PlayForward();
+				starSpriteTween[1].PlayForward();
 
 				jukebox.Play ("In Game Sound Effect", "lostStar", true);
 				
 			}else if(movementCount > maxMovementOneStar && !lostStar0){
 				lostStar0 = true;
 				currentMovementValue = "--";
-				startSprtTween[0].PlayForward();
+				starSpriteTween[0].PlayForward();
 
 				jukebox.Play ("In Game Sound Effect", "lostStar", true);
 			}

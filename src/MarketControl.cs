@@ -10,9 +10,9 @@ public class MarketControl : MonoBehaviour
     private TweenAlpha buyPremium_TweenAlpha;
     private TweenAlpha restoreInfo_TweenAlpha;
     //Informacoes
-    private TweenAlpha marketTitle_Label;
-    private TweenAlpha marketBenefits_Label;
-    private TweenAlpha marketPremium_Label;
+    private TweenAlpha marketTitle_TweenAlpha;
+    private TweenAlpha marketBenefits_TweenAlpha;
+    private TweenAlpha marketPremium_TweenAlpha;
     //Waiting Backgorund
     private TweenAlpha marketWaiting_TweenAlpha;
     //Error Window
@@ -37,9 +37,9 @@ public class MarketControl : MonoBehaviour
         restoreInfo_TweenPos.duration = 0.5f;
         restoreInfo_TweenAlpha.duration = 0.5f;
 
-        marketTitle_Label = GameObject.Find("Label - Market Title").GetComponent<TweenAlpha>();
-        marketBenefits_Label = GameObject.Find("Label - Market Benefits").GetComponent<TweenAlpha>();
-        marketPremium_Label  = GameObject.Find("Label - Premium").GetComponent<TweenAlpha>();
+        marketTitle_TweenAlpha = GameObject.Find("Label - Market Title").GetComponent<TweenAlpha>();
+        marketBenefits_TweenAlpha = GameObject.Find("Label - Market Benefits").GetComponent<TweenAlpha>();
+        marketPremium_TweenAlpha  = GameObject.Find("Label - Premium").GetComponent<TweenAlpha>();
 
         marketWaiting_TweenAlpha = GameObject.Find("Widget - Market Waiting").GetComponent<TweenAlpha>();
 
@@ -102,10 +102,10 @@ public class MarketControl : MonoBehaviour
     //Buy
     public void OverrideForPremium(){
         //Title
-        marketTitle_Label.PlayForward();
-        marketBenefits_Label.PlayForward();
+        marketTitle_TweenAlpha.PlayForward();
+        marketBenefits_TweenAlpha.PlayForward();
         //Account Info
-        marketPremium_Label.PlayForward();
+        marketPremium_TweenAlpha.PlayForward();
         //Remove Buttons
         if(buttonsAtPosition){
             buttonsAtPosition = false;

@@ -5,7 +5,7 @@ public class PanelControlMM : MonoBehaviour
 {
     private ScriptLoaderMM loader;
     private GameObject[] panelObj;
-    private TweenAlpha currentaPanelTween;
+    private TweenAlpha currentPanelTween;
     private TweenAlpha nextPanelTween;
     private Dictionary<string, TweenAlpha> panelDictionaryTween = new Dictionary<string, TweenAlpha>();
     private string nextPanelName;
@@ -90,12 +90,12 @@ public class PanelControlMM : MonoBehaviour
             {
                 loader.levelControl.ConfigurateLevelSelection(GameData.GetCurrentSeason());
             }
-            currentaPanelTween = panelDictionaryTween[ConfigurationData.GetOverridePanelName()];
+            currentPanelTween = panelDictionaryTween[ConfigurationData.GetOverridePanelName()];
             ChangePanel(ConfigurationData.GetOverridePanelName());
         }
         else
         {
-            currentaPanelTween = panelDictionaryTween["Panel - Main Menu"];
+            currentPanelTween = panelDictionaryTween["Panel - Main Menu"];
             ChangePanel("Panel - Main Menu");
         }
     }
@@ -107,14 +107,14 @@ public class PanelControlMM : MonoBehaviour
     {
         this.nextPanelName = nextPanelName;
         CheckPanelControl();
-        currentaPanelTween.duration = 0.5f;
-        currentaPanelTween.delay = 0.0f;
-        currentaPanelTween.PlayReverse();
+        currentPanelTween.duration = 0.5f;
+        currentPanelTween.delay = 0.0f;
+        currentPanelTween.PlayReverse();
         nextPanelTween = panelDictionaryTween[nextPanelName];
         nextPanelTween.duration = 0.5f;
         nextPanelTween.delay = 0.5f;
         nextPanelTween.PlayForward();
-        currentaPanelTween = nextPanelTween;
+        currentPanelTween = nextPanelTween;
     }
 
     public void CheckPanelControl()
