@@ -208,10 +208,10 @@ public class SurvivalGameData : MonoBehaviour {
 		return ObscuredPrefs.GetInt(ONLINE_HIGHSCORE, 0);
 	}
 
-		public static int GetTempGlobalHighScore()
-		{
-			return ObscuredPrefs.GetInt(TEMP_GLOBAL_HIGHSCORE, 0);
-		}
+	public static int GetTempGlobalHighScore()
+	{
+		return ObscuredPrefs.GetInt(TEMP_GLOBAL_HIGHSCORE, 0);
+	}
 
 	public static int GetGlobalHighScore()
 	{
