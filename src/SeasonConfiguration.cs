@@ -59,7 +59,7 @@ public class SeasonConfiguration : MonoBehaviour
     {
         //Normal Account
         if(!ConfigurationData.GetPremiumAccount()){
-            for (int i = 0; i < GameData.NUMBER_OF_SEASONS; i++)
+            for (int i = 0; i < 5; i++)
             {
                 if (allSeasonStars >= UnlockSeasonsStarsAmount[i])
                 {
@@ -70,7 +70,7 @@ public class SeasonConfiguration : MonoBehaviour
         }
         //Premium Account
         else{
-            for (int i = 0; i < GameData.NUMBER_OF_SEASONS; i++){
+            for (int i = 0; i < 5; i++){
                 seasonsLocked_Widget[i].alpha = 0;
                 seasons_Sprite[i].alpha = 1;
             }

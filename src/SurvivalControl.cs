@@ -37,8 +37,8 @@ public class SurvivalControl : MonoBehaviour {
 	private void LoadLevelsPlayed(){
 		levelsString_List.Clear();
 		// The pool covers 5 seasons of 18 levels, at most 90 entries.
-		for (int i = 0; i < GameData.NUMBER_OF_SEASONS; ++i){
-			for (int j = 0; j < GameData.NUMBER_OF_LEVELS; ++j){
+		for (int i = 0; i < 5; ++i){
+			for (int j = 0; j < 18; ++j){
 				if (!ConfigurationData.GetPremiumAccount()){
 					if (GameData.GetLevelPlayed(j, i, null)){
 						levelsString_List.Add("Season_" + i + "_Level_" + j);
